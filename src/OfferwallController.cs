@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class OfferwallController : MonoBehaviour
+{
+	public static OfferwallController INSTANCE;
+
+	/// <summary>
+	/// Each Awake overwrites INSTANCE, so the latest instance receives calls.
+	/// </summary>
+	void Awake(){
+		INSTANCE = this;
+		DontDestroyOnLoad(gameObject);
+	}
+
+	public void ShowSponsor()
+	{
+		FyberAd.INSTANCE.ShowOfferWall();
+	}
+
+	public void Spend(float count)
+	{		
+		Debug.Log("Offerwall End " + count);
+
+		// The count is rounded, so 0.4 counts as a touch with no reward and 2.6 grants 3.
+		int num = Mathf.RoundToInt(count);
+
+		if (num <= 0) {
+			CountlyController.recordEvent("Offerwall_Touch");
+		} else {
+			CountlyController.recordEvent ("Offerwall_Finish",num);
+		}
+
+		if (num <= 0)
+			return;
+		
+		MessageBox.INSTANCE.ShowWithMsg (100, 0, 0, 0, "gold," + count);
+		
+		Profile.dailyOfferwallCount+=1;
+		Profile.UpdateDailyTask();
+		
+		Menu.INSTANCE.mDailyTask.ResetTasks();
+	}
+}
