@@ -48,9 +48,9 @@ public class FelAdController : MonoBehaviour {
 			// The dialog call is posted to the Android UI thread. Its texts are always taken in
 			// English.
 			AndroidUtil.RunOnUiThread (() => {
-				string title = WordResources.GetWord("81000","English");
-				string msg = WordResources.GetWord("81001","English");
-				string okkey = WordResources.GetWord("30033","English");
+				string title = LocalizationResources.GetWord("81000","English");
+				string msg = LocalizationResources.GetWord("81001","English");
+				string okkey = LocalizationResources.GetWord("30033","English");
 				
 				DebugUI.Log ("Permission4");
 				AndroidUtil.messagebox.CallStatic("Show",AndroidUtil.acitivity,title,msg,okkey);

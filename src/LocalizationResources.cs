@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using LitJson;
 
 public class LocalizationResources
 {
@@ -30,8 +32,39 @@ public class LocalizationResources
 		
 				reader = new StringReader (textAsset.text);
 		
+				// Each line is a JSON array: the header names the languages after the key column, as
+				// LocalizationPair's fields; every other line is a key and its texts in that order.
 				string line = reader.ReadLine ();
+				JsonData header = JsonMapper.ToObject (line);
 			
+				while ((line = reader.ReadLine ()) != null) {
+						if (line.Trim ().Length == 0) {
+								continue;
+						}
+						JsonData row = JsonMapper.ToObject (line);
+						LocalizationPair pair = new LocalizationPair ();
+						for (int i = 1; i < header.Count && i < row.Count; i++) {
+								pair.Set ((string)header [i], (string)row [i]);
+						}
+						dict [(string)row [0]] = pair;
+				}
+		}
+	
+		/// <summary>
+		/// Loads the table on first use. The text is in the field named by the language, English where
+		/// that language has none; a key that is not in the table comes back as it is.
+		/// </summary>
+		public static string GetWord (string key, string language)
+		{
+				if (dict.Count == 0) {
+						Load (language);
+				}
+		
+				if (!dict.ContainsKey (key)) {
+						return key;
+				}
+		
+				return dict [key].Get (language);
 		}
 	
 		/// <summary>
@@ -56,4 +89,21 @@ class LocalizationPair
 		string Spanish = string.Empty;
 		string Italian = string.Empty;
 		string Turkish = string.Empty;
+	
+		static FieldInfo Field (string language)
+		{
+				return typeof(LocalizationPair).GetField (language, BindingFlags.Instance | BindingFlags.NonPublic);
+		}
+	
+		public void Set (string language, string text)
+		{
+				Field (language).SetValue (this, text);
+		}
+	
+		public string Get (string language)
+		{
+				FieldInfo field = Field (language);
+				string text = field == null ? null : (string)field.GetValue (this);
+				return string.IsNullOrEmpty (text) ? English : text;
+		}
 }

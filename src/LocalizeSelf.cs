@@ -35,10 +35,10 @@ public class LocalizeSelf : MonoBehaviour {
 			isScaleSeted = true;
 		}
 		if (isUpper){
-			normalLabel.text = WordResources.GetWord(key,Profile.Language).ToUpper();
+			normalLabel.text = LocalizationResources.GetWord(key,Profile.Language).ToUpper();
 		}
 		else{
-			normalLabel.text = WordResources.GetWord(key,Profile.Language);
+			normalLabel.text = LocalizationResources.GetWord(key,Profile.Language);
 		}
 
 		// Korean uses font3; every other language uses font4.

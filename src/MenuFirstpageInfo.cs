@@ -18,12 +18,12 @@ public class MenuFirstpageInfo : MonoBehaviour {
 		this.isGun = isGun;
 		if (!isGun) {
 			// For gear, the name is a word key that is looked up in the profile language.
-			titleLabel.text = WordResources.GetWord(name, Profile.Language).ToUpper();
+			titleLabel.text = LocalizationResources.GetWord(name, Profile.Language).ToUpper();
 			FontData.INSTANCE.SetLabel(titleLabel);
 			powerLabel.text = string.Empty;
 		} else {
 			titleLabel.text = weaponName.ToUpper();
-			powerLabel.text = WordResources.GetWord("26001", Profile.Language) + " [dddd00]" + ProfileGunData.GetScore(weaponName);
+			powerLabel.text = LocalizationResources.GetWord("26001", Profile.Language) + " [dddd00]" + ProfileGunData.GetScore(weaponName);
 			FontData.INSTANCE.SetLabel(powerLabel);
 			Vector3 pos = powerLabel.transform.localPosition;
 			// This places the power label 10 units right of the title's scaled width. For example,

@@ -215,7 +215,7 @@ public class MenuMainNews : MonoBehaviour
 		}
 		else if (URL.StartsWith("offerwall"))
 		{
-			OfferwallController.INSTANCE.Show();
+			OfferwallController.INSTANCE.ShowSponsor();
 			AudioManager.INSTANCE.Play("UI/button1");
 		}
 		else if (URL.StartsWith("fyber"))

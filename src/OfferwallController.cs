@@ -33,7 +33,7 @@ public class OfferwallController : MonoBehaviour
 		if (num <= 0)
 			return;
 		
-		MessageBox.INSTANCE.ShowWithMsg (100, 0, 0, 0, "gold," + count);
+		MessageBox.INSTANCE.ShowWithMsg (100, 0, 0, 0, "gold," + num);
 		
 		Profile.dailyOfferwallCount+=1;
 		Profile.UpdateDailyTask();

@@ -24,6 +24,7 @@ public class RateController : MonoBehaviour
 
     public void Show()
     {
+        ShowDialog();
     }
 
     private void ShowDialog()
@@ -41,6 +42,12 @@ public class RateController : MonoBehaviour
         BannerUtil.ToRate();
         Profile.isRated = true;
         Profile.UpdateBase();
+        // The reward comes once, however often a rating is submitted.
+        if (!isRewarded)
+        {
+            isRewarded = true;
+            StartCoroutine(RewardRoutine());
+        }
     }
 
     IEnumerator RewardRoutine()

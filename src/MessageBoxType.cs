@@ -1,0 +1,4 @@
+public class MessageBoxType
+{
+	public const int RewardTip = 100;
+}
