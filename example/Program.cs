@@ -81,7 +81,8 @@ public static class Program
 		}
 		else
 		{
-			Message(Find(first), words[1], line.Substring(line.IndexOf(words[1]) + words[1].Length).Trim());
+			int at = line.IndexOf(words[1], line.StartsWith("\"") ? line.IndexOf('"', 1) : first.Length) + words[1].Length;
+			Message(Find(first), words[1], line.Substring(at).Trim());
 		}
 	}
 
