@@ -37,7 +37,8 @@ public static class Program
 			}
 			catch (Exception e)
 			{
-				Console.WriteLine("Error: " + (e is TargetInvocationException ? e.InnerException : e));
+				Exception cause = e is TargetInvocationException ? e.InnerException : e;
+				Console.WriteLine("Error: " + (cause is ArgumentException ? cause.Message : cause.ToString()));
 			}
 			Engine.Frame();
 		}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class Menu : MonoBehaviour
@@ -10,7 +11,7 @@ public class Menu : MonoBehaviour
 
 	[HideInInspector]
 	public int currentMenuTag = MainTag;
-	private int preMenuTag = MainTag;
+	private Stack<int> preMenuTags = new Stack<int>();
 
 	public MenuAbs[] popups;
 
@@ -38,17 +39,18 @@ public class Menu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The popup becomes the current menu; the tag before it is kept for ReverseTag.
+	/// The popup becomes the current menu; the tag before it is kept for ReverseTag, so that popups
+	/// over popups go back one by one.
 	/// </summary>
 	private void ShowEnd(MenuAbs menu)
 	{
-		preMenuTag = currentMenuTag;
+		preMenuTags.Push(currentMenuTag);
 		currentMenuTag = menu.TAG;
 		SetTouchable(true);
 	}
 
 	public void ReverseTag()
 	{
-		currentMenuTag = preMenuTag;
+		currentMenuTag = preMenuTags.Count > 0 ? preMenuTags.Pop() : MainTag;
 	}
 }

@@ -20,6 +20,7 @@ public class MenuFirstpageCircle : MonoBehaviour {
 
 		alphaTweener.from = 0;
 		alphaTweener.to = 0.392f;
+		alphaTweener.callWhenFinished = string.Empty;
 		alphaTweener.ResetFactor();
 		alphaTweener.ResetStart();
 		alphaTweener.Play(true);

@@ -39,6 +39,7 @@ public class MenuMainPromotion : MenuAbs
 		scaleTweener.Play(true);
 
 		GemMul = 2;
+		enabled = true;
 	}
 
 	public override void Hide()
@@ -112,11 +113,13 @@ public class MenuMainPromotion : MenuAbs
 		}
 
 		int remainSeconds = WeekendPromotionData.RemainSeconds();
-		// Once the promotion has run out, close and let the main menu check the promotion again.
+		// Once the promotion has run out, close and let the main menu check the promotion again,
+		// once: the countdown stops until the popup shows again.
 		if (remainSeconds < 0)
 		{
 			Hide();
 			Menu.INSTANCE.mMain.CheckPromotion();
+			enabled = false;
 		}
 		else
 		{
