@@ -205,17 +205,16 @@ public class MenuTests
 		Assert.Contains("Billing: purchase gold 1", TestGame.Run("MenuMainPromotion Buy1Click"));
 		Assert.Equal(gold, Profile.gold);
 		Promo(-10);
-		TextWriter console = Console.Out;
-		StringWriter w = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(w));
 		try
 		{
-			WeekendPromotionData.Load(null, null);
-			TestGame.Until(() => !On("MenuMainPromotion") && w.ToString().Split("para=weekend_discount").Length > 2);
+			TestGame.Capture(() =>
+			{
+				WeekendPromotionData.Load(null, null);
+				TestGame.Until(() => !On("MenuMainPromotion") && TestGame.Output.ToString().Split("para=weekend_discount").Length > 2);
+			});
 		}
 		finally
 		{
-			Console.SetOut(console);
 			TestGame.Obj("MenuMainPromotion").SetActive(false);
 		}
 	}

@@ -10,24 +10,6 @@ public class ProfileAndServiceTests
 	const string Act = "com.unity3d.player.UnityPlayer.currentActivity";
 	const string Widget = "Android: com.deadset.zombiesniper.zombiekillinggame.Widget.";
 
-	static StringWriter log;
-
-	static string Capture(Action a)
-	{
-		TextWriter console = Console.Out;
-		log = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(log));
-		try
-		{
-			a();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return log.ToString();
-	}
-
 	static void LockStages()
 	{
 		for (int i = 0; i < ProfileStgData.StageCount; i++)
@@ -59,9 +41,9 @@ public class ProfileAndServiceTests
 		}
 		string o = TestGame.Run("GiftController InputBoxSubmit " + code);
 		Assert.True(Ring());
-		Capture(() =>
+		TestGame.Capture(() =>
 		{
-			log.Write(o);
+			TestGame.Output.Write(o);
 			TestGame.Until(done);
 			TestGame.Until(() => !Ring());
 		});
@@ -182,7 +164,7 @@ public class ProfileAndServiceTests
 		};
 		Profile.isUserTester = false;
 		TestGame.Run();
-		string o = Capture(all);
+		string o = TestGame.Capture(all);
 		Assert.Contains("Countly: event A count 1\n", o.Replace("\r", ""));
 		Assert.Contains("Countly: event B count 1 sum 2.5", o);
 		Assert.Contains("Countly: event C count 1 segmentation {k=v}", o);
@@ -190,7 +172,7 @@ public class ProfileAndServiceTests
 		Profile.isUserTester = true;
 		try
 		{
-			Assert.DoesNotContain("Countly", Capture(all));
+			Assert.DoesNotContain("Countly", TestGame.Capture(all));
 		}
 		finally
 		{
@@ -215,7 +197,7 @@ public class ProfileAndServiceTests
 		try
 		{
 			LockStages();
-			Gift("PSUNLOCK", "13,1", () => log.ToString().Contains("Toast:已经解锁所有关卡！"));
+			Gift("PSUNLOCK", "13,1", () => TestGame.Output.ToString().Contains("Toast:已经解锁所有关卡！"));
 			Assert.Equal("0,20,1,0,0,1", Stg(0));
 			Assert.Equal("0,30,1,0,0,1", Stg(4));
 			Gift("PSTESTER", "101,1", () => Profile.isUserTester);
@@ -224,8 +206,8 @@ public class ProfileAndServiceTests
 			Gift("PSFINISH", "105,1", () => Profile.finishRightNowCount == 200);
 			string fail = Widget + "ToastUtil.Show(" + Act + ", \"can't get gift card from server\", 5)";
 			TestGame.Run("MessageBox BackClick");
-			Gift("PSNONE", "no gift", () => log.ToString().Contains(fail));
-			Gift("\"\"", null, () => log.ToString().Contains(fail));
+			Gift("PSNONE", "no gift", () => TestGame.Output.ToString().Contains(fail));
+			Gift("\"\"", null, () => TestGame.Output.ToString().Contains(fail));
 			Assert.False(Boxed());
 		}
 		finally

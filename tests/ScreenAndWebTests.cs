@@ -129,21 +129,14 @@ public class ScreenAndWebTests
 	public void WebTextRequestPostSendsBody()
 	{
 		TestGame.Serve("swPost", "null");
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(TextWriter.Synchronized(log));
 		string result = null;
-		try
+		string log = TestGame.Capture(() =>
 		{
 			WebTextRequestPost.Request(WebURLUtil.MAIN_SERVER + "q?k=lvldbmsg&para=swPost", "uid=7&score=12", r => result = "ok " + r.text, r => result = "failed " + r.error);
 			TestGame.Until(() => result != null);
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
+		});
 		Assert.Equal("ok null", result);
-		Assert.Contains("POST " + WebURLUtil.MAIN_SERVER + "q?k=lvldbmsg&para=swPost 200 OK body: uid=7&score=12", log.ToString());
+		Assert.Contains("POST " + WebURLUtil.MAIN_SERVER + "q?k=lvldbmsg&para=swPost 200 OK body: uid=7&score=12", log);
 	}
 
 	static Texture Img(string name)

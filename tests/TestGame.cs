@@ -36,26 +36,42 @@ public static class TestGame
 	}
 
 	/// <summary>
+	/// What the console has printed so far in the running Capture.
+	/// </summary>
+	public static StringWriter Output;
+
+	/// <summary>
+	/// Runs the action and gives what the console printed meanwhile.
+	/// </summary>
+	public static string Capture(Action action)
+	{
+		TextWriter console = Console.Out;
+		Output = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(Output));
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return Output.ToString();
+	}
+
+	/// <summary>
 	/// Runs host commands, a frame after each, and gives what they printed.
 	/// </summary>
 	public static string Run(params string[] commands)
 	{
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(output));
-		try
+		return Capture(() =>
 		{
 			foreach (string command in commands)
 			{
 				Program.Run(command);
 				Engine.Frame();
 			}
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return output.ToString();
+		});
 	}
 
 	/// <summary>
