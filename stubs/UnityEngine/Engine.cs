@@ -45,9 +45,10 @@ namespace UnityEngine
 			loading = false;
 			keys = nextKeys;
 			nextKeys = new HashSet<KeyCode>();
+			// Wake goes down into the children, so it starts from the roots.
 			foreach (GameObject go in objects.ToArray())
 			{
-				if (go.activeInHierarchy)
+				if (go.transform.parent == null && go.activeSelf)
 				{
 					Wake(go);
 				}
