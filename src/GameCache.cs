@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System;
 /// <summary>
 /// A second cache root, separate from WebURLUtil.CACHE_ROOT.
 /// </summary>
@@ -18,11 +19,15 @@ public class GameCache
 		}
 	
 		/// <summary>
-		/// Creates the root and res/ folders on first access to any member.
+		/// Creates the root and res/ folders on first access to any member. Storage that can't be
+		/// written leaves them missing, not the type unusable; EnsureFolder can try again.
 		/// </summary>
 		static GameCache ()
 		{
-				EnsureFolder ();
+				try {
+						EnsureFolder ();
+				} catch (Exception e) {
+				}
 		}
 	
 		public static void EnsureFolder ()

@@ -29,6 +29,12 @@ public class GiftController : MonoBehaviour
 
     void Awake()
     {
+        // A copy from the menu scene loaded again gives way to the one kept alive.
+        if (INSTANCE != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         INSTANCE = this;
         DontDestroyOnLoad(gameObject);
     }

@@ -5,9 +5,13 @@ public class OfferwallController : MonoBehaviour
 	public static OfferwallController INSTANCE;
 
 	/// <summary>
-	/// Each Awake overwrites INSTANCE, so the latest instance receives calls.
+	/// The first instance is kept across scene loads and receives calls; later copies are destroyed.
 	/// </summary>
 	void Awake(){
+		if (INSTANCE != null) {
+			Destroy(gameObject);
+			return;
+		}
 		INSTANCE = this;
 		DontDestroyOnLoad(gameObject);
 	}

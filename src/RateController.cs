@@ -14,10 +14,16 @@ public class RateController : MonoBehaviour
     private bool isRewarded;
 
     /// <summary>
-    /// Persists across scenes like the other native bridges.
+    /// Persists across scenes like the other native bridges; a copy from a scene loaded again is
+    /// destroyed.
     /// </summary>
     void Awake()
     {
+        if (INSTANCE != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         INSTANCE = this;
         DontDestroyOnLoad(gameObject);
     }

@@ -14,6 +14,12 @@ public class VideoController : MonoBehaviour
 	private int type = 1;
 
 	void Awake(){
+		// A copy from a scene loaded again gives way to the one kept alive.
+		if (INSTANCE != null)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		INSTANCE = this;
 		DontDestroyOnLoad(gameObject);
 	}

@@ -91,6 +91,7 @@ public class WebImgRequest : MonoBehaviour
 								SaveTexture (www.bytes, savePath);
 						}
 				}
+				www.Dispose ();
 		
 				yield return null;
 

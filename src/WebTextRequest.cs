@@ -89,6 +89,7 @@ public class WebTextRequest : MonoBehaviour
 										endAction (this);
 						}
 				}
+				www.Dispose ();
 		
 				// Waits one frame after the callbacks before scheduling destruction.
 				yield return null;

@@ -81,6 +81,7 @@ public class WebTextRequestPost : MonoBehaviour
 						if (endAction != null)
 								endAction (this);
 				}
+				www.Dispose ();
 		
 				yield return null;
 		

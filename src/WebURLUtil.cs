@@ -16,10 +16,14 @@ public class WebURLUtil
 	
 		/// <summary>
 		/// Reading the const URLs does not run this; only CACHE_ROOT, Exist or EnsureFolder do.
+		/// Storage that can't be written leaves the folder missing, not the type unusable.
 		/// </summary>
 		static WebURLUtil ()
 		{
-				EnsureFolder ();
+				try {
+						EnsureFolder ();
+				} catch (System.Exception e) {
+				}
 		}
 	
 		public static bool Exist (string filename)

@@ -1,6 +1,7 @@
 using UnityEngine;
 using LitJson;
 using System;
+using System.Globalization;
 /// <summary>
 /// Holds the server's discount window and server clock; the current time is estimated as server
 /// time plus real seconds since the reply arrived.
@@ -23,8 +24,9 @@ public class WeekendPromotionData
 	
 		private static void RequestEnd (WebTextRequest request)
 		{
-				MapJson (request.text);
-				if (loadEndDelegate != null) {
+				if (!MapJson (request.text)) {
+						RequestFailed (request);
+				} else if (loadEndDelegate != null) {
 						loadEndDelegate ();
 				}
 		}
@@ -36,18 +38,22 @@ public class WeekendPromotionData
 				}
 		}
 	
-		private static void MapJson (string text)
+		/// <summary>
+		/// False, with the previous clock and window kept whole, when the reply fails to parse.
+		/// </summary>
+		private static bool MapJson (string text)
 		{
-				// Set before parsing, so a reply that fails to parse keeps the previous window but
-				// resets the elapsed-time base.
-				loadTime = Time.realtimeSinceStartup; 
 				try {
 						JsonData json = JsonMapper.ToObject (text);
+						string start = (string)json ["START_TIME"], end = (string)json ["END_TIME"];
 						CURRENT_TIME = long.Parse ((string)json ["currTime"]);
-						START_TIME = (string)json ["START_TIME"];					
-						END_TIME = (string)json ["END_TIME"];				
+						START_TIME = start;
+						END_TIME = end;
+						loadTime = Time.realtimeSinceStartup;
+						return true;
 				} catch (Exception e) {
 				}
+				return false;
 		}
 
 		public static bool isPromoted ()
@@ -56,8 +62,8 @@ public class WeekendPromotionData
 						// Example: server time 12:00:00 and 90 real seconds since load gives
 						// 12:01:30.
 						DateTime current = CommonTools.FromJavaMillis (CURRENT_TIME).AddSeconds (Time.realtimeSinceStartup - loadTime);
-						DateTime start = DateTime.Parse (START_TIME);
-						DateTime end = DateTime.Parse (END_TIME);
+						DateTime start = DateTime.Parse (START_TIME, CultureInfo.InvariantCulture);
+						DateTime end = DateTime.Parse (END_TIME, CultureInfo.InvariantCulture);
 
 						// Both bounds are exclusive; exactly at start or end counts as not
 						// promoted.
@@ -74,7 +80,7 @@ public class WeekendPromotionData
 		{
 				try {
 						DateTime current = CommonTools.FromJavaMillis (CURRENT_TIME).AddSeconds (Time.realtimeSinceStartup - loadTime);
-						DateTime end = DateTime.Parse (END_TIME);
+						DateTime end = DateTime.Parse (END_TIME, CultureInfo.InvariantCulture);
 						TimeSpan timeSpan = end - current;
 						// Negative once the window has ended; -1 is also returned on a parse
 						// failure, so the two can coincide.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -197,16 +198,19 @@ public class MenuTests
 	{
 		int gold = Profile.gold;
 		Promo(3601);
-		TestGame.Run("MenuMain CheckPromotion");
-		TestGame.Until(() => On("MenuMainPromotion"));
-		TestGame.Frames(0.3f);
-		Assert.Equal("End in  01:00:00", TestGame.Text("PromotionTimer"));
-		TestGame.Until(() => TestGame.Text("PromotionTimer") == "End in  00:59:59");
-		Assert.Contains("Billing: purchase gold 1", TestGame.Run("MenuMainPromotion Buy1Click"));
-		Assert.Equal(gold, Profile.gold);
-		Promo(-10);
+		// The server's month-first dates hold on a day-first device.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("en-GB");
 		try
 		{
+			TestGame.Run("MenuMain CheckPromotion");
+			TestGame.Until(() => On("MenuMainPromotion"));
+			TestGame.Frames(0.3f);
+			Assert.Equal("End in  01:00:00", TestGame.Text("PromotionTimer"));
+			TestGame.Until(() => TestGame.Text("PromotionTimer") == "End in  00:59:59");
+			Assert.Contains("Billing: purchase gold 1", TestGame.Run("MenuMainPromotion Buy1Click"));
+			Assert.Equal(gold, Profile.gold);
+			Promo(-10);
 			TestGame.Capture(() =>
 			{
 				WeekendPromotionData.Load(null, null);
@@ -215,6 +219,7 @@ public class MenuTests
 		}
 		finally
 		{
+			CultureInfo.CurrentCulture = culture;
 			TestGame.Obj("MenuMainPromotion").SetActive(false);
 		}
 	}

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Runtime.Loader;
 using UnityEngine;
 using Xunit;
 
@@ -209,13 +211,27 @@ public class ScreenAndWebTests
 	[Fact]
 	public void CacheFoldersAreMadeAndReportFiles()
 	{
-		string web = WebURLUtil.CACHE_ROOT.TrimEnd('/');
-		Directory.Delete(GameCache.CACHE_ROOT, true);
+		string web = WebURLUtil.CACHE_ROOT.TrimEnd('/'), game = GameCache.CACHE_ROOT.TrimEnd('/');
+		Directory.Delete(game, true);
 		Directory.Move(web, web + "~");
 		try
 		{
-			GameCache.EnsureFolder();
-			WebURLUtil.EnsureFolder();
+			// First reached while storage can't be written, both stay usable.
+			File.WriteAllText(game, string.Empty);
+			File.WriteAllText(web, string.Empty);
+			try
+			{
+				Assembly fresh = new AssemblyLoadContext(null, true).LoadFromAssemblyPath(typeof(GameCache).Assembly.Location);
+				Assert.False((bool)fresh.GetType("GameCache").GetMethod("Exists").Invoke(null, new object[] { "swFile" }));
+				Assert.False((bool)fresh.GetType("WebURLUtil").GetMethod("Exist").Invoke(null, new object[] { "swFile" }));
+			}
+			finally
+			{
+				File.Delete(game);
+				File.Delete(web);
+				GameCache.EnsureFolder();
+				WebURLUtil.EnsureFolder();
+			}
 			File.WriteAllText(GameCache.CACHE_RES_ROOT + "swRes", string.Empty);
 			File.WriteAllText(GameCache.CACHE_ROOT + "swFile", string.Empty);
 			File.WriteAllText(WebURLUtil.CACHE_ROOT + "swFile", string.Empty);

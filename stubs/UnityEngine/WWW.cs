@@ -1,8 +1,9 @@
 // Stand-in for the Unity engine's WWW: real HTTP GET and POST with HttpClient (which follows the
-// HTTP_PROXY setting), and file:// read from disk. Not Unity.
+// HTTP_PROXY setting), and file:// read from disk; Dispose stops a download. Not Unity.
 using System;
 using System.IO;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -12,6 +13,7 @@ namespace UnityEngine
 		static HttpClient client = new HttpClient();
 
 		Task task;
+		CancellationTokenSource cancel = new CancellationTokenSource();
 		long received;
 		long length = -1;
 		byte[] _bytes;
@@ -50,6 +52,11 @@ namespace UnityEngine
 			get { return error == null && bytes.Length > 0 ? new AssetBundle(Path.GetFileName(new Uri(url).AbsolutePath)) : null; }
 		}
 
+		public void Dispose()
+		{
+			cancel.Cancel();
+		}
+
 		async Task Fetch(byte[] postData)
 		{
 			try
@@ -65,7 +72,7 @@ namespace UnityEngine
 					request.Content = new ByteArrayContent(postData);
 					request.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
 				}
-				using (HttpResponseMessage response = await client.SendAsync(request, HttpCompletionOption.ResponseHeadersRead))
+				using (HttpResponseMessage response = await client.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, cancel.Token))
 				{
 					if (!response.IsSuccessStatusCode)
 					{
@@ -77,7 +84,7 @@ namespace UnityEngine
 					Stream stream = await response.Content.ReadAsStreamAsync();
 					byte[] buffer = new byte[8192];
 					int n;
-					while ((n = await stream.ReadAsync(buffer, 0, buffer.Length)) > 0)
+					while ((n = await stream.ReadAsync(buffer, 0, buffer.Length, cancel.Token)) > 0)
 					{
 						data.Write(buffer, 0, n);
 						received += n;
