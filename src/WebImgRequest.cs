@@ -52,6 +52,7 @@ public class WebImgRequest : MonoBehaviour
 							if (endAction != null)
 									endAction (this);
 					}
+					wwwDisk.Dispose ();
 				
 					Destroy (gameObject, destroyDelay);
 					yield break;
